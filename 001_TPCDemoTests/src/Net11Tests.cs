@@ -1,5 +1,7 @@
 using System.Data.SqlClient;
+using System.IO;
 using System.Messaging;
+using System.Runtime.Serialization.Formatters.Binary;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using TPCDemo.ServicedComponents;
 
@@ -97,6 +99,30 @@ namespace TPCDemo.Tests
 
             Assert.AreEqual<int>(0, dataCount);
             Assert.AreEqual<int>(0, messageCount);
+        }
+
+        [TestMethod()]
+        [Description("Test that the stored row and the queued message both hold the published event.")]
+        public void Net11Tests_PublishedEventContent_Test()
+        {
+            new PublishEventService().Publish(MyEvent.CreateForTest(), false);
+
+            MyEvent stored, queued;
+            using (SqlConnection connection = new SqlConnection("Data Source=.\\SQLEXPRESS;Initial Catalog=TPCDemoDB;Integrated Security=True;Pooling=False;MultipleActiveResultSets=True;"))
+            {
+                connection.Open();
+                using (SqlCommand command = new SqlCommand("select [Data] from [DomainEvents]", connection))
+                {
+                    stored = (MyEvent)new BinaryFormatter().Deserialize(new MemoryStream((byte[])command.ExecuteScalar()));
+                }
+            }
+            using (MessageQueue mq = new MessageQueue(@".\private$\TPCDemoQueue"))
+            {
+                queued = (MyEvent)mq.GetAllMessages()[0].Body;
+            }
+
+            Assert.AreEqual("Alex Sample", stored.FirstName + " " + stored.LastName);
+            Assert.AreEqual("Alex Sample", queued.FirstName + " " + queued.LastName);
         }
     }
 }
