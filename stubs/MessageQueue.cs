@@ -1,6 +1,5 @@
 // Stand-in for an MSMQ queue: queues live in this process's memory, and a send inside a
 // transaction reaches its queue only if that transaction commits.
-using System;
 using System.Collections.Generic;
 using System.Transactions;
 

@@ -1,5 +1,4 @@
 // Stand-in for SQL Server's command, run by Mono.Data.Sqlite on the connection's SQLite file.
-using System;
 using Mono.Data.Sqlite;
 
 namespace System.Data.SqlClient

@@ -1,6 +1,5 @@
 // Stand-in for SQL Server's connection: the database named by Initial Catalog is the SQLite file
 // <catalog>.db in the temporary folder, opened through Mono.Data.Sqlite.
-using System;
 using System.Data.Common;
 using System.IO;
 using Mono.Data.Sqlite;
