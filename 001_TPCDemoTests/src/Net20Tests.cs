@@ -136,7 +136,7 @@ namespace TPCDemo.Tests
                     scope.Complete();
                 }
             }
-            catch { }
+            catch (Exception e) when (e.GetType() == typeof(Exception)) { }
 
             var dataCount = ValidationUtil.ReadDataCount();
             var messageCount = ValidationUtil.ReadMessageCount();
