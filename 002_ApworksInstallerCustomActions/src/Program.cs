@@ -19,10 +19,10 @@ namespace Apworks.Installer.CustomActions
                         // AssemblyFoldersEx under HKLM is where Visual Studio looks for extra
                         // reference folders; the default value holds the folder. CreateSubKey
                         // opens the key if it already exists, so reinstalling overwrites the path.
-                        var gacUtilKey = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\.NETFramework\v4.0.30319\AssemblyFoldersEx\Apworks");
-                        gacUtilKey.SetValue("", Path.GetDirectoryName(typeof(Program).Assembly.Location));
-                        gacUtilKey.Flush();
-                        gacUtilKey.Close();
+                        var assemblyFoldersKey = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\.NETFramework\v4.0.30319\AssemblyFoldersEx\Apworks");
+                        assemblyFoldersKey.SetValue("", Path.GetDirectoryName(typeof(Program).Assembly.Location));
+                        assemblyFoldersKey.Flush();
+                        assemblyFoldersKey.Close();
                         break;
                     case "u":
                         // DeleteSubKey throws if the key is absent, so a second uninstall fails.
